@@ -283,7 +283,7 @@ public class DialogueSystem : MonoBehaviour
         // Player stays in interacting mode after closing only in these sections, which keeps
         // movement locked.
         player.SetInteracting(
-            GameManager.instance.gameSection == GameSection.WorksheetIntro
+            GameManager.instance.gameSection == GameSection.PathwaysSteps
             || GameManager.instance.gameSection == GameSection.DialGame
             || GameManager.instance.gameSection == GameSection.FactorsPuzzle
             || GameManager.instance.gameSection == GameSection.SupportingActorsPuzzle

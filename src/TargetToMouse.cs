@@ -9,6 +9,11 @@ public class TargetToMouse : MonoBehaviour
 
     public DialogueSystem ds;
 
+    private void Update()
+    {
+        CheckTarget();
+    }
+
     /// <summary>
     /// Acts only on the frame the left button goes down and while the player is not interacting.
     /// </summary>
