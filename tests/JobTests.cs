@@ -8,18 +8,17 @@ using Xunit;
 
 public class JobTests
 {
-    private readonly VillageScene scene = new VillageScene();
+    private readonly Play play = new Play();
 
-    private void Talk(string name)
-    {
-        Engine.Click(scene.npcs[name].transform.position.x, scene.npcs[name].transform.position.y);
-        Engine.Run(0.2f);
-    }
+    private VillageScene scene => play.scene;
 
+    private void Talk(string name) => play.Talk(name);
+
+    // steps the dialogue, waiting out a found message
     private void Next()
     {
-        scene.buttons["continue"].Invoke();
-        Engine.Run(scene.ds.continueDialogue ? 0.2f : 1.6f);
+        play.Next();
+        Engine.Run(scene.ds.continueDialogue ? 0 : 1.5f);
     }
 
     private void TalkThrough(string name)
@@ -31,14 +30,7 @@ public class JobTests
         }
     }
 
-    private void Drag(string block, string slot)
-    {
-        scene.press[block].Invoke();
-        Engine.MoveMouse(scene.slots[slot].position.x, scene.slots[slot].position.y);
-        Engine.Frame();
-        scene.release[block].Invoke();
-        Engine.Frame();
-    }
+    private void Drag(string block, string slot) => play.Drag(block, scene.slots[slot].position.x, scene.slots[slot].position.y);
 
     private Color WindowColor => scene.dialogueWindow.GetComponent<Image>().color;
 
@@ -175,7 +167,6 @@ public class JobTests
         Drag("Motivator2", "Motivator1");
         Assert.Equal(scene.slots["Motivator2"].position, scene.blocks["Motivator1"].position);
         Assert.Equal(scene.tutorialNPC6_2.dialogue[0], scene.dialogueText.text);
-        Engine.Run(0.2f);
         Next();
         Assert.False(scene.dialogueWindow.activeSelf);
 
@@ -189,7 +180,7 @@ public class JobTests
         {
             Drag(block, block);
         }
-        Engine.Run(2.9f);
+        Engine.Run(2.7f);
         Assert.Equal(GameSection.FactorsPuzzle, scene.gameManager.gameSection);
         Engine.Run(0.2f);
         Assert.Equal(GameSection.PathwaysFactorsDone, scene.gameManager.gameSection);
@@ -207,7 +198,6 @@ public class JobTests
 
         Drag("Support1", "Support1");
         Assert.Equal(scene.tutorialNPC8_2.dialogue[0], scene.dialogueText.text);
-        Engine.Run(0.2f);
         Next();
         Assert.False(scene.dialogueWindow.activeSelf);
 
