@@ -64,11 +64,8 @@ public class DialogueSystem : MonoBehaviour
     // npc the player is talking to
     public void OpenDialogue(NPC npc)
     {
-        player.SetInteracting(true);
         speakingNPC = npc;
 
-        // The early return leaves the player interacting with no window open, and nothing here
-        // clears it.
         if(npc.talkOnce && npc.talkedTo)
         {
             return;
@@ -101,6 +98,7 @@ public class DialogueSystem : MonoBehaviour
         // open dialogue if currDialogue has dialogues
         if(currDialogue.Count > 0)
         {
+            player.SetInteracting(true);
             continueDialogue = true;
             continueDialogueButton.SetActive(true);
             ChangeWindow(npc, 0);

@@ -209,10 +209,6 @@ public class StrategiesPuzzle : MonoBehaviour
                 strategy1Block.position = strategy1Slot.position;
                 slotsOccupied[0] = true;
                 s1Correct = true;
-                // Setting partnerNetworkDone here as well as in Update unlocks the other cards on
-                // the same drop. That means card 2 to 8 drops are accepted even before Update runs
-                // again.
-                partnerNetworkDone = true;
                 // Resources are charged only on a successful placement. Dropping the card outside
                 // every slot sends it home for free.
                 GameManager.instance.meters.LostResources(0.25f);
@@ -223,7 +219,6 @@ public class StrategiesPuzzle : MonoBehaviour
                 strategy1Block.position = strategy2Slot.position;
                 slotsOccupied[1] = true;
                 s1Correct = true;
-                partnerNetworkDone = true;
                 GameManager.instance.meters.LostResources(0.25f);
             }
             else if (!slotsOccupied[2] && Vector2.Distance(strategy1Block.position, strategy3Slot.position) <= maxDistance)
@@ -232,7 +227,6 @@ public class StrategiesPuzzle : MonoBehaviour
                 strategy1Block.position = strategy3Slot.position;
                 slotsOccupied[2] = true;
                 s1Correct = true;
-                partnerNetworkDone = true;
                 GameManager.instance.meters.LostResources(0.25f);
             }
             else if (!slotsOccupied[3] && Vector2.Distance(strategy1Block.position, strategy4Slot.position) <= maxDistance)
@@ -241,7 +235,6 @@ public class StrategiesPuzzle : MonoBehaviour
                 strategy1Block.position = strategy4Slot.position;
                 slotsOccupied[3] = true;
                 s1Correct = true;
-                partnerNetworkDone = true;
                 GameManager.instance.meters.LostResources(0.25f);
             }
             else
@@ -249,7 +242,7 @@ public class StrategiesPuzzle : MonoBehaviour
         }
     }
     /// <summary>
-    /// Cards 2 to 4 are rejected with the warning animation until card 1 has been placed. Once
+    /// Cards 2 to 4 are rejected with the warning animation until Update sees card 1 placed. Once
     /// allowed, each card tries its own slot first and then the others, and any slot counts as
     /// correct.
     /// </summary>

@@ -222,10 +222,12 @@ public class JobTests
         Assert.Equal(new[] { "Warn", "Warn" }, scene.warnings["strategies"].triggers);
         Assert.Equal(1f, scene.meters.resources);
 
-        // card 1 goes into any slot
+        // card 1 goes into any slot and opens the follow-up talk
         Drag("Strategy1", "Strategy3");
         Assert.Equal(scene.slots["Strategy3"].position, scene.blocks["Strategy1"].position);
         Assert.Equal(0.75f, scene.meters.resources, 4);
+        Assert.Equal(scene.tutorialNPC10_2.dialogue[0], scene.dialogueText.text);
+        Next();
 
         foreach ((int card, float cost) in new[] { (5, 0.1f), (6, 0.6f), (7, 0.15f), (8, 0.07f) })
         {
@@ -265,6 +267,17 @@ public class JobTests
             Vector3 p = scene.player.transform.position;
             Assert.False(p.x > 9.5f && p.x < 10.5f && p.y > -0.5f && p.y < 6.5f, "in the well at " + p);
         }
+        Assert.Equal(new Vector3(12, 2), scene.player.transform.position);
+    }
+
+    [Fact]
+    public void ASecondTalkToATalkOnceNPCLeavesThePlayerFreeToWalk()
+    {
+        TalkThrough("Villager9");
+        Talk("Villager9");
+        Assert.False(scene.player.isInteracting);
+        Engine.Click(12, 2);
+        Engine.Run(4f);
         Assert.Equal(new Vector3(12, 2), scene.player.transform.position);
     }
 }
