@@ -85,7 +85,7 @@ public class Pathfinding : MonoBehaviour
         player.SetPath(path);
     }
 
-    // the cost of the shortest unblocked way between two cells
+    // the cost of the shortest way between two cells, were nothing in the way
     private int Estimate(int from, int to)
     {
         int dx = Mathf.Abs(from % width - to % width), dy = Mathf.Abs(from / width - to / width);

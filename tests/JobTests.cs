@@ -265,7 +265,7 @@ public class JobTests
         {
             Engine.Frame();
             Vector3 p = scene.player.transform.position;
-            Assert.False(p.x > 9.5f && p.x < 10.5f && p.y > -0.5f && p.y < 6.5f, "in the well at " + p);
+            Assert.False(p.x > 9.5f && p.x < 10.5f && p.y > -0.5f && p.y < 6.5f, "in the well");
         }
         Assert.Equal(new Vector3(12, 2), scene.player.transform.position);
     }
@@ -279,5 +279,16 @@ public class JobTests
         Engine.Click(12, 2);
         Engine.Run(4f);
         Assert.Equal(new Vector3(12, 2), scene.player.transform.position);
+    }
+
+    [Fact]
+    public void TheStartAnswersWhatItCannotDoInOneLineAndGoesOn()
+    {
+        Assert.Equal("No NPC named 'Bob'.", play.Do("talk Bob"));
+        Assert.Equal("The continue button is not shown.", play.Do("next"));
+        Assert.StartsWith("Not understood: 'drag Nothing 1 2'.", play.Do("drag Nothing 1 2"));
+        Assert.StartsWith("[Tutorial]", play.Do("section"));
+        Assert.Equal("No button moves the story on in Tutorial.", play.Do("section"));
+        Assert.EndsWith("Guide: Welcome to the village.", play.Do("talk Guide"));
     }
 }
