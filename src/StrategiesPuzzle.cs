@@ -130,7 +130,8 @@ public class StrategiesPuzzle : MonoBehaviour
 
     /// <summary>
     /// Cards 1 to 4 can only be picked up until they are placed correctly; after that they stay
-    /// locked in their slot. Cards 5 to 8 have no such guard and can always be picked up again.
+    /// locked in their slot. Cards 5 to 8 can always be picked up again; a placed one is first sent
+    /// back as its back button does, so its slot is freed and its cost refunded.
     /// </summary>
     public void StartFollowMouseStrategy1()
     {
@@ -168,21 +169,25 @@ public class StrategiesPuzzle : MonoBehaviour
     }
     public void StartFollowMouseStrategy5()
     {
+        Strategy5Back();
         currStrategy = strategy5Block;
         follow = true;
     }
     public void StartFollowMouseStrategy6()
     {
+        Strategy6Back();
         currStrategy = strategy6Block;
         follow = true;
     }
     public void StartFollowMouseStrategy7()
     {
+        Strategy7Back();
         currStrategy = strategy7Block;
         follow = true;
     }
     public void StartFollowMouseStrategy8()
     {
+        Strategy8Back();
         currStrategy = strategy8Block;
         follow = true;
     }

@@ -238,6 +238,12 @@ public class JobTests
             Assert.Equal(0f, scene.blocks["Strategy" + card].position.y);
         }
 
+        // a placed wrong card that is picked up again frees its slot and is charged once
+        Drag("Strategy6", "Strategy1");
+        Drag("Strategy6", "Strategy2");
+        Assert.Equal(0.15f, scene.meters.resources, 4);
+        scene.buttons["back 6"].Invoke();
+
         Drag("Strategy2", "Strategy1");
         Drag("Strategy3", "Strategy2");
         Drag("Strategy4", "Strategy4");
