@@ -232,15 +232,15 @@ public class FactorsPuzzle : MonoBehaviour
     {
         follow = false;
 
-        // Either motivator slot counts as correct for a motivator, so the pair can be placed in
-        // either order.
-        if (Vector2.Distance(motivator1Block.position, motivator1Slot.position) <= maxDistance)
+        // Either motivator slot that the other motivator does not fill counts as correct for a
+        // motivator, so the pair can be placed in either order.
+        if (Vector2.Distance(motivator1Block.position, motivator1Slot.position) <= maxDistance && motivator2Block.position != motivator1Slot.position)
         {
             motivator1Block.position = motivator1Slot.position;
             m1Correct = true;
             confettiM1.Play();
         }
-        else if (Vector2.Distance(motivator1Block.position, motivator2Slot.position) <= maxDistance)
+        else if (Vector2.Distance(motivator1Block.position, motivator2Slot.position) <= maxDistance && motivator2Block.position != motivator2Slot.position)
         {
             motivator1Block.position = motivator2Slot.position;
             m1Correct = true;
@@ -284,13 +284,13 @@ public class FactorsPuzzle : MonoBehaviour
         follow = false;
 
         // This mirrors motivator 1 with the two motivator slots swapped in the test order.
-        if (Vector2.Distance(motivator2Block.position, motivator2Slot.position) <= maxDistance)
+        if (Vector2.Distance(motivator2Block.position, motivator2Slot.position) <= maxDistance && motivator1Block.position != motivator2Slot.position)
         {
             motivator2Block.position = motivator2Slot.position;
             m2Correct = true;
             confettiM2.Play();
         }
-        else if (Vector2.Distance(motivator2Block.position, motivator1Slot.position) <= maxDistance)
+        else if (Vector2.Distance(motivator2Block.position, motivator1Slot.position) <= maxDistance && motivator1Block.position != motivator1Slot.position)
         {
             motivator2Block.position = motivator1Slot.position;
             m2Correct = true;
@@ -333,7 +333,7 @@ public class FactorsPuzzle : MonoBehaviour
 
         // Barrier slots only take a barrier after the motivators are finished. A correct drop made
         // earlier shows the warning and returns the block, and the flag stays false.
-        if (Vector2.Distance(barrier1Block.position, barrier1Slot.position) <= maxDistance)
+        if (Vector2.Distance(barrier1Block.position, barrier1Slot.position) <= maxDistance && barrier2Block.position != barrier1Slot.position)
         {
             if (motivatorsDone)
             {
@@ -347,7 +347,7 @@ public class FactorsPuzzle : MonoBehaviour
                 barrier1Block.position = startPos;
             }
         }
-        else if (Vector2.Distance(barrier1Block.position, barrier2Slot.position) <= maxDistance)
+        else if (Vector2.Distance(barrier1Block.position, barrier2Slot.position) <= maxDistance && barrier2Block.position != barrier2Slot.position)
         {
             if (motivatorsDone)
             {
@@ -382,7 +382,7 @@ public class FactorsPuzzle : MonoBehaviour
         follow = false;
 
         // This mirrors barrier 1 with the two barrier slots swapped in the test order.
-        if (Vector2.Distance(barrier2Block.position, barrier2Slot.position) <= maxDistance)
+        if (Vector2.Distance(barrier2Block.position, barrier2Slot.position) <= maxDistance && barrier1Block.position != barrier2Slot.position)
         {
             if (motivatorsDone)
             {
@@ -396,7 +396,7 @@ public class FactorsPuzzle : MonoBehaviour
                 barrier2Block.position = startPos;
             }
         }
-        else if (Vector2.Distance(barrier2Block.position, barrier1Slot.position) <= maxDistance)
+        else if (Vector2.Distance(barrier2Block.position, barrier1Slot.position) <= maxDistance && barrier1Block.position != barrier1Slot.position)
         {
             if (motivatorsDone)
             {
