@@ -72,10 +72,10 @@ public class StrategiesPuzzle : MonoBehaviour
     private void Update()
     {
         // The card is moved to the mouse in world space every frame while a drag is active. The
-        // cast to Vector2 drops z, so the card's z becomes 0 while it is dragged.
+        // conversion to Vector2 drops z, so the card's z becomes 0 while it is dragged.
         if (follow && currStrategy != null)
         {
-            mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             currStrategy.position = mousePos;
         }
 
